@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class ProjectileTc : MonoBehaviour {
+	public float FREQ = 0.5f;
+
+	/// <summary>
+	/// Starts at FREQ so the first click throws at once.
+	/// </summary>
+	private float m_time=0.5f;
+
+
+	void Start () 
+	{
+
+	}
+	void Update () 
+	{
+		m_time += Time.deltaTime;
+		if(Clicked() && m_time > FREQ){
+			m_time = 0;
+			CreateBanana();
+		}
+	}
+
+
+	private void CreateBanana(){
+		GameObject poo = Instantiate (Resources.Load ("obj_banana_tc")) as GameObject;
+	}
+
+	private bool Clicked(){
+		return Input.GetMouseButton(0) || Input.GetKey (KeyCode.Z);
+	}
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+
+public class RandomObj {
+	
+	private GameObject m_obj;
+	private float m_speed = 20f;
+	private float m_side = 1f;
+	
+	public RandomObj(GameObject Obj, float Side, float Speed){
+		m_obj = Obj;
+		m_speed = Speed;
+		m_side = Side;
+		SetPos();
+	}
+	
+	private void SetPos(){
+		// Objects below 80 are lifted into the 80 to 100 band; higher ones keep their height.
+		float objY = (m_obj.transform.position.y < 80f ? (80f + Random.Range(0f, 20f)) : m_obj.transform.position.y);
+		m_obj.transform.position = new Vector3( m_obj.transform.position.x, 
+		                                       objY,
+		                                       m_obj.transform.position.z + (Random.Range(0f, 1f) > 0.5f ? -25 : 0));
+	}
+	
+	public GameObject Obj(){
+		return m_obj;
+	}
+	
+	public float Speed(){
+		return m_speed;
+	}
+	
+	public float Side(){
+		return m_side;
+	}
+	
+	public void Update(){
+		if(null != m_obj){
+			m_obj.transform.position = new Vector3(m_obj.transform.position.x + Time.deltaTime * m_speed * m_side, 
+			                                       m_obj.transform.position.y,
+			                                       m_obj.transform.position.z);
+			
+			
+			if(m_side == 1f){ //right
+				if(m_obj.transform.position.x > 700f){//destroy
+					kill();
+				}
+			}else{ //left
+				if(m_obj.transform.position.x < 300f){
+					kill();
+				}
+			}
+		}
+	}
+	/// <summary>
+	/// Clearing the object makes later Update calls do nothing; the GameObject is not destroyed
+	/// here.
+	/// </summary>
+	public void kill(){
+		Player.TerrainGen.RemoveRandomObj(this);
+		m_obj = null;
+	}
+}

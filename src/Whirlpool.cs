@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to Hazard, so all behaviour comes from the base class.
+/// </summary>
+public class Whirlpool : Hazard {
+}
