@@ -73,6 +73,7 @@ public class BranchEvents : MonoBehaviour {
 			if(null != player && !player.FirstJump() && !player.Jumping){ //not first
 				player.Colliding = true;
 				player.Jump(extraForce());
+				addCollide();
 			}
 		}
 	}

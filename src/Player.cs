@@ -33,8 +33,8 @@ public class Player : MonoBehaviour {
 	private float m_lastY = -100f; //to determine if it is going down or up
 	
 	/// <summary>
-	/// Score and stars are static so they persist across Player instances and StarObj can add to
-	/// them directly.
+	/// Score and stars are static so StarObj can add to them directly; Start sets them back to 0 for
+	/// each new climb.
 	/// </summary>
 	public static float m_score = 0f;
 	public static int m_stars = 0;
@@ -43,7 +43,8 @@ public class Player : MonoBehaviour {
 	
 	void Start()
 	{	
-		
+		m_score = 0f;
+		m_stars = 0;
 	}
 
 	public int Stars(){
@@ -252,7 +253,6 @@ public class Player : MonoBehaviour {
 			//Restart
 			Rect buttonRect = new Rect(260f, 200f, 128f, 64f);
 			if (GUI.Button (buttonRect, new GUIContent("RETRY"))){
-				// Reloading the scene does not reset the static score and star count.
 				Application.LoadLevel("TreeClimbing");
 			}
 			

@@ -144,6 +144,8 @@ public class Runner : MonoBehaviour {
 					m_speed += m_accel;
 					m_time = Time.time;
 				}
+				
+				Switch();
 			}
 			else {
 				m_accel -= Time.deltaTime / 10f;
@@ -151,14 +153,13 @@ public class Runner : MonoBehaviour {
 					m_accel = 0;
 				}
 			}
-
-			Switch();
 		}
 		else {
 			// Pressing before GO counts as a false start and loses.
 			if(Left() || Right()) {
 				if(m_canStart) {
 					m_start = true;
+					Switch();
 				}
 				else {
 					m_lose = true;
