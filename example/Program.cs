@@ -20,10 +20,16 @@ public static class Program {
 	}
 
 	public static bool Play(string scene, TextReader input, TextWriter output) {
-		Engine.Log = output.WriteLine;
 		if(!Load(scene, output)) {
 			return false;
 		}
+		Type(input, output);
+		return true;
+	}
+
+	/// <summary>Runs the typed commands on the scene that is loaded.</summary>
+	public static void Type(TextReader input, TextWriter output) {
+		Engine.Log = output.WriteLine;
 		string line;
 		while(null != (line = input.ReadLine())) {
 			line = line.Trim();
@@ -39,7 +45,6 @@ public static class Program {
 				output.WriteLine("Can't read that: " + line);
 			}
 		}
-		return true;
 	}
 
 	static bool Load(string scene, TextWriter output) {

@@ -13,6 +13,13 @@ public static class Game {
 		return output.ToString();
 	}
 
+	/// <summary>Goes on typing commands in the scene that is loaded.</summary>
+	public static string Type(string commands) {
+		StringWriter output = new StringWriter();
+		Program.Type(new StringReader(commands), output);
+		return output.ToString();
+	}
+
 	/// <summary>Taps Z then X, a tenth of a second apart, the given number of times.</summary>
 	public static string Sprint(int taps) {
 		return string.Concat(Enumerable.Repeat("press z\nrun 1\nrelease z\nrun 4\npress x\nrun 1\nrelease x\nrun 4\n", taps));
