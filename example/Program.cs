@@ -41,7 +41,7 @@ public static class Program {
 			string rest = line.Substring(w[0].Length).Trim();
 			try {
 				Run(w, rest, output);
-			} catch(Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) {
+			} catch(Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidCastException) {
 				output.WriteLine("Can't read that: " + line);
 			}
 		}
@@ -85,7 +85,12 @@ public static class Program {
 			output.WriteLine("[screen] " + string.Join(" | ", Engine.ScreenLines).Replace('\n', ' '));
 			break;
 		case "send":
-			GameObject.Find(w[1]).SendMessage(w[2], w.Length > 3 ? w[3] : null);
+			GameObject target = GameObject.Find(w[1]);
+			if(null == target) {
+				output.WriteLine("No object " + w[1]);
+			} else {
+				target.SendMessage(w[2], w.Length > 3 ? w[3] : null);
+			}
 			break;
 		default:
 			output.WriteLine("Commands: run N, press KEY, release KEY, mouse X Y, down B, up B, click TEXT, show NAME, screen, send NAME METHOD [ARG]");

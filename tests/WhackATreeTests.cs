@@ -27,8 +27,14 @@ public class WhackATreeTests {
 
 	[Fact]
 	public void Sprint_TappingOneSideOnlyGivesNoSpeed() {
-		Game.Play("WhackATree", "run 110\n" + Game.Sprint(1).Replace("x", "z") + Game.Sprint(4).Replace("x", "z"));
-		Assert.Equal(0f, Runner().Speed());
+		Game.Play("WhackATree", "run 110");
+		float most = 0f;
+		for(int tap = 0; tap < 6; tap++) {
+			Game.Type("press z\nrun 1\nrelease z");
+			most = System.Math.Max(most, Runner().Speed());
+			Game.Type("run 4");
+		}
+		Assert.Equal(0f, most);
 	}
 
 	[Fact]

@@ -51,6 +51,9 @@ namespace UnityEngine {
 				Component cc = (Component)c.MemberwiseClone();
 				cc.m_id = ++s_nextId;
 				cc.gameObject = copy;
+				if(cc is MonoBehaviour) {
+					((MonoBehaviour)cc).m_started = false;
+				}
 				copy.m_components.Add(cc);
 			}
 			return copy;
