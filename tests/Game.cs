@@ -26,13 +26,7 @@ public static class Game {
 	}
 
 	public static void Run(int frames) {
-		for(; frames > 0; frames--) {
-			Engine.Frame();
-		}
-	}
-
-	public static GameObject Find(string name) {
-		return GameObject.Find(name);
+		Type("run " + frames);
 	}
 
 	public static GameObject Place(string prefab, Vector3 position) {

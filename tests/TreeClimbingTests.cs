@@ -5,7 +5,7 @@ public class TreeClimbingTests {
 	const string FirstJump = "press space\nrun 1\nrelease space\n";
 
 	static GameObject Player() {
-		return Game.Find("Player");
+		return GameObject.Find("Player");
 	}
 
 	/// <summary>Runs until the player falls, then lays the branch (a fresh one of the type given) just under it.</summary>
@@ -32,7 +32,7 @@ public class TreeClimbingTests {
 		string output = Game.Play("TreeClimbing", "run 60\nshow Player\n" + FirstJump + "run 400\nscreen");
 		Assert.Contains("Player at (500.0, 0.0, 10.0)", output);
 		Assert.True(Player().transform.position.y > 5f);
-		Assert.True(Game.Find("MainCamera").transform.position.y > 5f);
+		Assert.True(GameObject.Find("MainCamera").transform.position.y > 5f);
 		Assert.Contains("[screen] Score: " + Player().GetComponent<Player>().Score() + " Stars: ", output);
 		Assert.True(Player().GetComponent<Player>().Score() > 10f);
 	}
@@ -88,7 +88,7 @@ public class TreeClimbingTests {
 		GameObject nest = Game.Place("obj_nest", Player().transform.position + new Vector3(0.5f, 0f, 0f));
 		Game.Run(2);
 		Assert.True(nest == null);
-		GameObject tucan = Game.Find("obj_tucan(Clone)");
+		GameObject tucan = GameObject.Find("obj_tucan(Clone)");
 		Assert.True(tucan.transform.position.x > 505f);
 		for(int i = 0; i < 100 && Player().rigidbody.velocity.x == 0f; i++) {
 			Game.Run(1);
@@ -122,7 +122,7 @@ public class TreeClimbingTests {
 	[Fact]
 	public void Sky_CloudsAndRandomObjectsDriftAcrossAndAreCleared() {
 		Game.Play("TreeClimbing", "run 160");
-		GameObject sky = Game.Find("obj_cloud(Clone)") ?? Game.Find("obj_random_1(Clone)") ?? Game.Find("obj_random_2(Clone)");
+		GameObject sky = GameObject.Find("obj_cloud(Clone)") ?? GameObject.Find("obj_random_1(Clone)") ?? GameObject.Find("obj_random_2(Clone)");
 		float x = sky.transform.position.x;
 		Assert.True(sky.transform.position.y >= 80f);
 		Game.Run(10);
@@ -135,7 +135,7 @@ public class TreeClimbingTests {
 	public void Lose_OffScreenOnlyAfterTheFirstJumpThenRetryStartsAt0() {
 		Game.Play("TreeClimbing", "run 1");
 		Game.Place("obj_star", Player().transform.position);
-		Transform cam = Game.Find("MainCamera").transform;
+		Transform cam = GameObject.Find("MainCamera").transform;
 		cam.position = new Vector3(500f, 40f, 0f);
 		Assert.DoesNotContain("You Lose", Game.Type("run 10"));
 		cam.position = new Vector3(500f, 3f, 0f);
@@ -146,7 +146,7 @@ public class TreeClimbingTests {
 		Assert.Contains("You Lose\n> screen\n[screen] Score: ", output);
 		Assert.Contains(" Stars: 1 | [RETRY] | [SELECT OTHER SPORT]", output);
 		Assert.EndsWith("> run 2\nLoaded level TreeClimbing\n> screen\n[screen] Score: 0 Stars: 0\n", output);
-		Game.Find("MainCamera").transform.position = new Vector3(500f, 40f, 0f);
+		GameObject.Find("MainCamera").transform.position = new Vector3(500f, 40f, 0f);
 		Assert.EndsWith("Loaded level SportsScreen\n", Game.Type(FirstJump + "run 2\nclick SELECT OTHER SPORT\nrun 1").Replace("\r", ""));
 	}
 }

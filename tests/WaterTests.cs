@@ -3,7 +3,7 @@ using Xunit;
 
 public class WaterTests {
 	static GameObject Player() {
-		return Game.Find("PlayerWater");
+		return GameObject.Find("PlayerWater");
 	}
 
 	/// <summary>Runs until the player has ridden to that x.</summary>
@@ -16,15 +16,15 @@ public class WaterTests {
 	[Fact]
 	public void Course_PlanesAndBackdropsAreLaidAheadAndRemovedBehind() {
 		Game.Play("Water", "run 1");
-		GameObject firstPlane = Game.Find("obj_water_plane_1(Clone)");
-		GameObject firstBack = Game.Find("obj_back_floor(Clone)");
+		GameObject firstPlane = GameObject.Find("obj_water_plane_1(Clone)");
+		GameObject firstBack = GameObject.Find("obj_back_floor(Clone)");
 		Assert.Equal(500f, firstPlane.transform.position.x);
-		Assert.NotNull(Game.Find("obj_cloud(Clone)"));
+		Assert.NotNull(GameObject.Find("obj_cloud(Clone)"));
 		RideTo(660f);
 		Assert.True(firstPlane == null);
 		Assert.True(firstBack == null);
-		Assert.True(Game.Find("obj_water_plane_1(Clone)").transform.position.x > 600f);
-		Assert.Equal(500f, Game.Find("obj_back_floor(Clone)").transform.position.x);
+		Assert.True(GameObject.Find("obj_water_plane_1(Clone)").transform.position.x > 600f);
+		Assert.Equal(500f, GameObject.Find("obj_back_floor(Clone)").transform.position.x);
 	}
 
 	[Fact]
@@ -37,7 +37,7 @@ public class WaterTests {
 		RideTo(525f);
 		Assert.True(Player().GetComponent<PlayerWater>().BowlTouched > 0f);
 		Assert.Contains("Race ended", Game.Type("run 1500"));
-		Assert.True(Game.Find("BowlShadow") == null);
+		Assert.True(GameObject.Find("BowlShadow") == null);
 		Assert.Equal(700f, Player().transform.position.x, 0);
 	}
 
@@ -49,7 +49,7 @@ public class WaterTests {
 		Assert.True(rider.HazardBoost < -4.5f);
 		RideTo(538.5f);
 		Assert.Equal(0f, rider.HazardBoost);
-		GameObject crab = Game.Find("Crab");
+		GameObject crab = GameObject.Find("Crab");
 		Game.Run(100);
 		Assert.Equal(-5f, rider.HazardBoost);
 		Assert.Equal(Player().transform.position, crab.transform.position);
@@ -59,22 +59,22 @@ public class WaterTests {
 		float boost = rider.HazardBoost;
 		Game.Run(10);
 		Assert.True(rider.HazardBoost > boost);
-		Assert.True(Game.Find("Seagull").transform.position.y < -50f);
+		Assert.True(GameObject.Find("Seagull").transform.position.y < -50f);
 	}
 
 	[Fact]
 	public void Tugboat_WarnsFollowsAndThrowsBoxesThatStopOnTheWater() {
 		Game.Play("Water", "run 1");
-		Tugboat boat = Game.Find("Tugboat").GetComponent<Tugboat>();
+		Tugboat boat = GameObject.Find("Tugboat").GetComponent<Tugboat>();
 		RideTo(625f);
-		Assert.True(Game.Find("Tugboat(Clone)").GetComponent<Tugboat>().Dummie);
+		Assert.True(GameObject.Find("Tugboat(Clone)").GetComponent<Tugboat>().Dummie);
 		RideTo(633f);
 		Assert.True(Hazards.isTugBoat);
 		Assert.Equal(Player().transform.position.x + 9f, boat.transform.position.x);
 		Game.Run(80);
 		GameObject box = boat.GetClosestBox();
 		Assert.True(box.rigidbody.isKinematic);
-		Assert.True(box.transform.position.x > Game.Find("MainCamera").transform.position.x);
+		Assert.True(box.transform.position.x > GameObject.Find("MainCamera").transform.position.x);
 		RideTo(660f);
 		Assert.False(Hazards.isTugBoat);
 		Assert.Equal(665f, boat.transform.position.x, 0);

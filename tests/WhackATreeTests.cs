@@ -3,7 +3,7 @@ using Xunit;
 
 public class WhackATreeTests {
 	static Runner Runner() {
-		return Game.Find("Player").GetComponent<Runner>();
+		return GameObject.Find("Player").GetComponent<Runner>();
 	}
 
 	[Fact]
@@ -40,12 +40,12 @@ public class WhackATreeTests {
 	[Fact]
 	public void Jump_InTheWindowSlowsTimeAndTheChargeLiftsTheRunner() {
 		Game.Play("WhackATree", "run 110\n" + Game.Sprint(12) + "run 40\npress space\nrun 1");
-		GameObject player = Game.Find("Player");
+		GameObject player = GameObject.Find("Player");
 		Assert.InRange(player.transform.position.x, 80f, 90f);
 		Assert.Equal(0.01f, Time.timeScale);
 		Game.Play("WhackATree", "run 110\n" + Game.Sprint(12) + "run 40\npress space\nrun 40\nrelease space\nrun 30");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.True(Game.Find("Player").transform.position.y > 2f);
+		Assert.True(GameObject.Find("Player").transform.position.y > 2f);
 	}
 
 	[Fact]

@@ -122,7 +122,6 @@ namespace UnityEngine {
 
 		internal static void Reset() {
 			s_keys.Clear();
-			s_keysDown.Clear();
 			s_buttons = new bool[3];
 			EndFrame();
 			mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
