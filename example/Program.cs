@@ -63,6 +63,9 @@ public static class Program {
 				}
 			}
 			break;
+		case "fps":
+			Engine.FrameTime = 1f / float.Parse(w[1]);
+			break;
 		case "press":
 		case "release":
 			Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w[0] == "press");
@@ -93,7 +96,7 @@ public static class Program {
 			}
 			break;
 		default:
-			output.WriteLine("Commands: run N, press KEY, release KEY, mouse X Y, down B, up B, click TEXT, show NAME, screen, send NAME METHOD [ARG]");
+			output.WriteLine("Commands: run N, fps N, press KEY, release KEY, mouse X Y, down B, up B, click TEXT, show NAME, screen, send NAME METHOD [ARG]");
 			break;
 		}
 	}

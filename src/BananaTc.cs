@@ -4,6 +4,8 @@ public class BananaTc : MonoBehaviour {
 	
 	public float BananaForceUp=1000f;
 
+	private bool m_seen;
+
 	void Start () 
 	{
 		Init();
@@ -15,8 +17,11 @@ public class BananaTc : MonoBehaviour {
 	{
 		transform.Rotate(Vector3.back * (transform.localRotation.z + Time.deltaTime * 1000f));
 		
-		// Bananas that leave the view are destroyed, so misses do not pile up.
-		if(!renderer.isVisible){
+		// Bananas that leave the view are destroyed, so misses do not pile up. One not drawn yet
+		// has not been seen, so it is kept.
+		if(renderer.isVisible){
+			m_seen = true;
+		}else if(m_seen){
 			Destroy( gameObject );
 		}
 	}

@@ -38,8 +38,6 @@ public class ObjSpawner : MonoBehaviour {
 	}
 	
 	private void ObjectUpdate(){
-		// RemoveAt while counting up skips the next entry for one frame; it is handled on the
-		// following frame.
 		for(int i=0; i<m_objs.Count; i++){
 			GameObject a = m_objs[i] as GameObject;
 			a.transform.position = new Vector3(a.transform.position.x - Time.deltaTime * m_speed, a.transform.position.y, a.transform.position.z);
@@ -47,6 +45,7 @@ public class ObjSpawner : MonoBehaviour {
 				Debug.Log("Removed obj because: " + a.transform.position.x + " < " + (m_cam.transform.position.x - 500f));
 				m_objs.RemoveAt(i);
 				Destroy(a);
+				i--;
 			}
 		}
 		
@@ -86,6 +85,7 @@ public class ObjSpawner : MonoBehaviour {
 			if(a.transform.position.x < m_cam.transform.position.x - 500f){
 				m_clouds.RemoveAt (i);
 				Destroy(a);
+				i--;
 			}
 		}
 	}

@@ -86,7 +86,7 @@ public class Player : MonoBehaviour {
 			// or terrain.
 			if(m_firstJump && m_colliding){
 				if(Input.GetKey(KeyCode.Space) ||
-				   Input.GetMouseButtonDown(0) //touch
+				   Input.GetMouseButton(0) //touch
 				   ){
 					Jump();
 					m_colliding = false;

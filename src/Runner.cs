@@ -175,7 +175,10 @@ public class Runner : MonoBehaviour {
 			GUI.color = new Color(255, 255, 255);
 			
 			rect = new Rect(240, 120, 128, 64);
-			m_startTime += Time.deltaTime;
+			// OnGUI runs more than once a frame, so the countdown advances on the repaint only.
+			if(Event.current.type == EventType.Repaint) {
+				m_startTime += Time.deltaTime;
+			}
 			
 			if(m_startTime <= 1) {
 				GUI.TextArea(rect, "Ready");

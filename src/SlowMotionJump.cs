@@ -108,7 +108,7 @@ public class SlowMotionJump : MonoBehaviour {
 	}
 	
 	private bool Clicked() {
-		return Input.GetKeyDown(KeyCode.Space) || Input.GetMouseButtonUp(0);
+		return Input.GetKeyDown(KeyCode.Space) || Input.GetMouseButtonDown(0);
 	}
 	
 	private void OnGUI() {

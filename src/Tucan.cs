@@ -10,6 +10,7 @@ public class Tucan : MonoBehaviour {
 	public float SideDistance = 7f;
 	
 	private float m_dir = 1f; //1 flies right, -1 flies left
+	private bool m_seen;
 	
 	public void Begin(bool fromRight){
 		m_dir = (fromRight ? -1f : 1f);
@@ -27,7 +28,9 @@ public class Tucan : MonoBehaviour {
 		                                 transform.position.z);
 		FollowPlayerHeight();
 		
-		if(!renderer.isVisible){
+		if(renderer.isVisible){
+			m_seen = true;
+		}else if(m_seen){
 			Destroy( gameObject );
 		}
 	}

@@ -96,6 +96,7 @@ public class WaterTerrainGenerator : MonoBehaviour {
 				if((double)position.x < (double)this.m_cam.transform.position.x - 500.0) {
 					this.m_backs.RemoveAt(num);
 					UnityEngine.Object.DestroyObject(gameObject);
+					num--;
 				}
 			}
 		}
@@ -138,6 +139,7 @@ public class WaterTerrainGenerator : MonoBehaviour {
 				if((double)position.x < (double)this.m_cam.transform.position.x - 139.899993896484) {
 					this.m_planes.RemoveAt(num);
 					UnityEngine.Object.DestroyObject(gameObject);
+					num--;
 				}
 			}
 		}

@@ -35,6 +35,9 @@ public class TreeClimbingTests {
 		Assert.True(GameObject.Find("MainCamera").transform.position.y > 5f);
 		Assert.Contains("[screen] Score: " + Player().GetComponent<Player>().Score() + " Stars: ", output);
 		Assert.True(Player().GetComponent<Player>().Score() > 10f);
+		// At 100 frames a second, the click comes in a frame with no physics step.
+		Game.Play("TreeClimbing", "fps 100\nrun 2\ndown 0\nrun 2\nup 0\nrun 30");
+		Assert.True(Player().transform.position.y > 1f);
 	}
 
 	[Fact]
@@ -50,7 +53,7 @@ public class TreeClimbingTests {
 
 	[Fact]
 	public void Branches_ARisingPlayerPassesAndAFallingOneBounces() {
-		Game.Play("TreeClimbing", FirstJump + "run 2");
+		Game.Play("TreeClimbing", "run 1\n" + FirstJump + "run 2");
 		BranchEvents above = Game.Place("obj_branch_0", Player().transform.position + new Vector3(0f, 1f, 0f)).GetComponent<BranchEvents>();
 		Game.Run(20);
 		Assert.Equal(0, above.collisions());
@@ -62,7 +65,7 @@ public class TreeClimbingTests {
 
 	[Fact]
 	public void Branches_BreakableFallsOnItsSecondBounceAndTreeAtOnce() {
-		Game.Play("TreeClimbing", FirstJump);
+		Game.Play("TreeClimbing", "run 1\n" + FirstJump);
 		BranchEvents tree = UnderFallingPlayer(2);
 		BounceSpeed(tree);
 		Assert.True(tree.destroyed());
@@ -139,10 +142,10 @@ public class TreeClimbingTests {
 		cam.position = new Vector3(500f, 40f, 0f);
 		Assert.DoesNotContain("You Lose", Game.Type("run 10"));
 		cam.position = new Vector3(500f, 3f, 0f);
-		Game.Type(FirstJump + "run 10");
+		Game.Type("run 1\n" + FirstJump + "run 10");
 		Assert.True(Player().GetComponent<Player>().Score() > 1f);
 		cam.position = new Vector3(500f, 40f, 0f);
-		string output = Game.Type("run 1\nscreen\nclick RETRY\nrun 2\nscreen\n").Replace("\r", "");
+		string output = Game.Type("run 2\nscreen\nclick RETRY\nrun 2\nscreen\n").Replace("\r", "");
 		Assert.Contains("You Lose\n> screen\n[screen] Score: ", output);
 		Assert.Contains(" Stars: 1 | [RETRY] | [SELECT OTHER SPORT]", output);
 		Assert.EndsWith("> run 2\nLoaded level TreeClimbing\n> screen\n[screen] Score: 0 Stars: 0\n", output);

@@ -46,6 +46,8 @@ public class WhackATreeTests {
 		Game.Play("WhackATree", "run 110\n" + Game.Sprint(12) + "run 40\npress space\nrun 40\nrelease space\nrun 30");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(GameObject.Find("Player").transform.position.y > 2f);
+		Game.Play("WhackATree", "run 110\n" + Game.Sprint(12) + "run 40\ndown 0\nrun 40\nup 0\nrun 30");
+		Assert.True(GameObject.Find("Player").transform.position.y > 2f);
 	}
 
 	[Fact]

@@ -16,6 +16,9 @@ namespace UnityEngine {
 		public static Action<string> Log = Console.WriteLine;
 		/// <summary>The level Application.LoadLevel asked for in the last frame, for the host to load.</summary>
 		public static string LevelToLoad;
+		/// <summary>Real seconds a frame takes; Reset sets it back to one fixed step.</summary>
+		public static float FrameTime;
+		static float m_fixedDue;
 		/// <summary>What the last frame's OnGUI showed.</summary>
 		public static List<string> ScreenLines = new List<string>();
 
@@ -30,6 +33,8 @@ namespace UnityEngine {
 			Random.s_random = new System.Random(seed);
 			Time.time = 0f;
 			Time.timeScale = 1f;
+			FrameTime = Time.fixedDeltaTime;
+			m_fixedDue = 0f;
 			LevelToLoad = null;
 			m_click = null;
 		}
@@ -46,11 +51,24 @@ namespace UnityEngine {
 		}
 
 		public static void Frame() {
-			Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
-			SendAll("FixedUpdate");
-			Physics.Step(Time.deltaTime);
+			Time.deltaTime = FrameTime * Time.timeScale;
+			// Fixed steps run as scaled time builds up, so a frame may have none, one or several.
+			for(m_fixedDue += Time.deltaTime; m_fixedDue >= Time.fixedDeltaTime * 0.999f; m_fixedDue -= Time.fixedDeltaTime) {
+				float frameDelta = Time.deltaTime;
+				Time.deltaTime = Time.fixedDeltaTime;
+				SendAll("FixedUpdate");
+				Physics.Step(Time.fixedDeltaTime);
+				Time.deltaTime = frameDelta;
+			}
 			SendAll("Update");
+			// OnGUI runs once to lay out, then once to draw and take the click.
+			string click = m_click;
+			m_click = null;
+			Event.current.type = EventType.Layout;
+			SendAll("OnGUI");
 			ScreenLines.Clear();
+			m_click = click;
+			Event.current.type = EventType.Repaint;
 			SendAll("OnGUI");
 			m_click = null;
 			Time.time += Time.deltaTime;
@@ -63,6 +81,12 @@ namespace UnityEngine {
 				o.m_destroyed = true;
 			}
 			m_toDestroy.Clear();
+			// The frame is drawn: until the next one, isVisible tells what this one showed.
+			foreach(GameObject o in m_objects) {
+				if(null != o.renderer) {
+					o.renderer.m_visible = o.renderer.InView();
+				}
+			}
 			Input.EndFrame();
 		}
 
@@ -70,12 +94,18 @@ namespace UnityEngine {
 			foreach(GameObject o in m_objects.ToArray()) {
 				foreach(Component c in o.m_components.ToArray()) {
 					MonoBehaviour b = c as MonoBehaviour;
-					if(null != b && b.enabled && !b.m_started) {
+					// Start comes before a script's first FixedUpdate or Update; OnGUI waits for it.
+					if(null != b && b.enabled && !b.m_started && message != "OnGUI") {
 						b.m_started = true;
 						Invoke(b, "Start", null);
 					}
 				}
-				Send(o, message, null);
+				foreach(Component c in o.m_components.ToArray()) {
+					MonoBehaviour b = c as MonoBehaviour;
+					if(null != b && b.enabled && b.m_started) {
+						Invoke(b, message, null);
+					}
+				}
 			}
 		}
 
@@ -162,6 +192,14 @@ namespace UnityEngine {
 	public static class Screen {
 		public static int width = 640;
 		public static int height = 480;
+	}
+
+	public enum EventType { Repaint, Layout }
+
+	/// <summary>The GUI event OnGUI is called for.</summary>
+	public class Event {
+		public static Event current = new Event();
+		public EventType type;
 	}
 
 	/// <summary>Records what the screen shows this frame in Engine.ScreenLines.</summary>

@@ -156,20 +156,27 @@ namespace UnityEngine {
 	public class Renderer : Component {
 		public bool enabled = true;
 
-		/// <summary>True while the object's position lies inside a camera's view.</summary>
+		internal bool m_visible;
+
+		/// <summary>True when the last frame drawn showed the object.</summary>
 		public bool isVisible {
 			get {
-				foreach(GameObject o in Engine.m_objects) {
-					Camera cam = o.camera;
-					if(!o.m_destroyed && null != cam) {
-						Vector3 p = cam.WorldToScreenPoint(transform.position);
-						if(enabled && p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height) {
-							return true;
-						}
+				return m_visible;
+			}
+		}
+
+		/// <summary>True while the object's position lies inside a camera's view.</summary>
+		internal bool InView() {
+			foreach(GameObject o in Engine.m_objects) {
+				Camera cam = o.camera;
+				if(!o.m_destroyed && null != cam) {
+					Vector3 p = cam.WorldToScreenPoint(transform.position);
+					if(enabled && p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height) {
+						return true;
 					}
 				}
-				return false;
 			}
+			return false;
 		}
 	}
 
