@@ -51,15 +51,14 @@ namespace UnityEngine {
 		}
 
 		public static void Frame() {
-			Time.deltaTime = FrameTime * Time.timeScale;
+			float frameDelta = FrameTime * Time.timeScale;
 			// Fixed steps run as scaled time builds up, so a frame may have none, one or several.
-			for(m_fixedDue += Time.deltaTime; m_fixedDue >= Time.fixedDeltaTime * 0.999f; m_fixedDue -= Time.fixedDeltaTime) {
-				float frameDelta = Time.deltaTime;
-				Time.deltaTime = Time.fixedDeltaTime;
+			Time.deltaTime = Time.fixedDeltaTime;
+			for(m_fixedDue += frameDelta; m_fixedDue >= Time.fixedDeltaTime * 0.999f; m_fixedDue -= Time.fixedDeltaTime) {
 				SendAll("FixedUpdate");
 				Physics.Step(Time.fixedDeltaTime);
-				Time.deltaTime = frameDelta;
 			}
+			Time.deltaTime = frameDelta;
 			SendAll("Update");
 			// OnGUI runs once to lay out, then once to draw and take the click.
 			string click = m_click;
@@ -100,19 +99,14 @@ namespace UnityEngine {
 						Invoke(b, "Start", null);
 					}
 				}
-				foreach(Component c in o.m_components.ToArray()) {
-					MonoBehaviour b = c as MonoBehaviour;
-					if(null != b && b.enabled && b.m_started) {
-						Invoke(b, message, null);
-					}
-				}
+				Send(o, message, null);
 			}
 		}
 
 		internal static void Send(GameObject o, string message, object arg) {
 			foreach(Component c in o.m_components.ToArray()) {
 				MonoBehaviour b = c as MonoBehaviour;
-				if(null != b && b.enabled) {
+				if(null != b && b.enabled && (b.m_started || message != "OnGUI")) {
 					Invoke(b, message, arg);
 				}
 			}
