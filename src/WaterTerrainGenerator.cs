@@ -35,40 +35,38 @@ public class WaterTerrainGenerator : MonoBehaviour {
 		// This is the x of the newest backdrop, because m_lastBackX is moved on by 500 after each
 		// placement. For example, after backdrops at 0 and 500, m_lastBackX is 1000 and NextX
 		// returns 500.
-		return this.m_lastBackX - 500f;
+		return m_lastBackX - BACK_SIZE;
 	}
 	
 	private void Start() {
-		this.m_planes = new ArrayList();
-		this.m_backs = new ArrayList();
+		m_planes = new ArrayList();
+		m_backs = new ArrayList();
 		// The first backdrop goes at x 0, and the first water plane at m_lastWpX's starting value
 		// of 500.
-		this.BackgroundSpawn();
-		this.WaterPlaneSpawn();
+		BackgroundSpawn();
+		WaterPlaneSpawn();
 	}
 	
 	
 	private void Update() {
-		this.BackgroundTrySpawn();
-		this.BackgroundVisibility();
-		this.WaterPlaneCheckVisibility();
-		this.WaterPlaneTrySpawn();
+		BackgroundTrySpawn();
+		BackgroundVisibility();
+		WaterPlaneCheckVisibility();
+		WaterPlaneTrySpawn();
 	}
 	
 	
 	private void BackgroundSpawn() {
-		this.BackgroundSpawn("obj_back_floor");
-		this.m_os.SpawnClouds();
+		BackgroundSpawn("obj_back_floor");
+		m_os.SpawnClouds();
 	}
 	
 	
 	private void BackgroundSpawn(string _backname) {
-		GameObject gameObject = GameObject.Instantiate(Resources.Load(_backname)) as GameObject;
-		Transform transform = gameObject.transform;
-		Vector3 position = new Vector3(this.m_lastBackX, 200f, 300f);
-		transform.position = position;
-		this.m_lastBackX += 500f;
-		this.m_backs.Add(gameObject);
+		GameObject back = Instantiate(Resources.Load(_backname)) as GameObject;
+		back.transform.position = new Vector3(m_lastBackX, 200f, BACK_DISTANCE);
+		m_lastBackX += BACK_SIZE;
+		m_backs.Add(back);
 	}
 	
 	
@@ -76,27 +74,26 @@ public class WaterTerrainGenerator : MonoBehaviour {
 		// Spawns when the camera passes half a backdrop before the newest one. With m_lastBackX at
 		// 1000, that happens once the camera's x exceeds 250. At most one backdrop is added per
 		// frame.
-		if(this.m_cam.transform.position.x <= this.m_lastBackX - 500f - 250f) {
+		if(m_cam.transform.position.x <= m_lastBackX - BACK_SIZE - BACK_SIZE_H) {
 			return;
 		}
-		this.BackgroundSpawn();
+		BackgroundSpawn();
 	}
 	
 	
 	private void BackgroundVisibility() {
-		if(null == this.m_backs) {
-			this.m_backs = new ArrayList();
+		if(null == m_backs) {
+			m_backs = new ArrayList();
 		}
-		for(int num = 0; num < this.m_backs.Count; num++) {
-			GameObject gameObject = this.m_backs[num] as GameObject;
-			if(null != gameObject) {
-				Vector3 position = gameObject.transform.position;
-				// A backdrop is destroyed once it lies more than one backdrop width (500) behind
-				// the camera.
-				if((double)position.x < (double)this.m_cam.transform.position.x - 500.0) {
-					this.m_backs.RemoveAt(num);
-					UnityEngine.Object.DestroyObject(gameObject);
-					num--;
+		for(int i = 0; i < m_backs.Count; i++) {
+			GameObject back = m_backs[i] as GameObject;
+			if(null != back) {
+				// A backdrop is destroyed once it lies more than one backdrop width behind the
+				// camera.
+				if(back.transform.position.x < m_cam.transform.position.x - BACK_SIZE) {
+					m_backs.RemoveAt(i);
+					DestroyObject(back);
+					i--;
 				}
 			}
 		}
@@ -106,40 +103,36 @@ public class WaterTerrainGenerator : MonoBehaviour {
 	private void WaterPlaneSpawn() {
 		// Random.Range with ints excludes the upper bound, so this picks from 1 to m_planesNum.
 		// With m_planesNum at 1, it is always obj_water_plane_1.
-		this.WaterPlaneSpawn("obj_water_plane_" + UnityEngine.Random.Range(1, this.m_planesNum + 1));
+		WaterPlaneSpawn("obj_water_plane_" + Random.Range(1, m_planesNum + 1));
 	}
 	
 	
 	private void WaterPlaneSpawn(string _planename) {
-		GameObject gameObject = GameObject.Instantiate(Resources.Load(_planename)) as GameObject;
-		Transform transform = gameObject.transform;
-		Vector3 position = new Vector3(this.m_lastWpX, 0f, 0f);
-		transform.position = position;
-		// Planes tile every 139.9, which matches WP_SIZE.
-		this.m_lastWpX += 139.9f;
-		this.m_planes.Add(gameObject);
+		GameObject plane = Instantiate(Resources.Load(_planename)) as GameObject;
+		plane.transform.position = new Vector3(m_lastWpX, 0f, 0f);
+		m_lastWpX += WP_SIZE;
+		m_planes.Add(plane);
 	}
 	
 	
 	private void WaterPlaneTrySpawn() {
 		// Spawns once the camera is within half a plane of the newest plane. With planes at 500
 		// and 639.9, the threshold is 569.95.
-		if(this.m_cam.transform.position.x <= this.m_lastWpX - 139.9f - 69.95f) {
+		if(m_cam.transform.position.x <= m_lastWpX - WP_SIZE - WP_SIZE_H) {
 			return;
 		}
-		this.WaterPlaneSpawn();
+		WaterPlaneSpawn();
 	}
 	
 	
 	private void WaterPlaneCheckVisibility() {
-		for(int num = 0; num < this.m_planes.Count; num++) {
-			GameObject gameObject = this.m_planes[num] as GameObject;
-			if(null != gameObject) {
-				Vector3 position = gameObject.transform.position;
-				if((double)position.x < (double)this.m_cam.transform.position.x - 139.899993896484) {
-					this.m_planes.RemoveAt(num);
-					UnityEngine.Object.DestroyObject(gameObject);
-					num--;
+		for(int i = 0; i < m_planes.Count; i++) {
+			GameObject plane = m_planes[i] as GameObject;
+			if(null != plane) {
+				if(plane.transform.position.x < m_cam.transform.position.x - WP_SIZE) {
+					m_planes.RemoveAt(i);
+					DestroyObject(plane);
+					i--;
 				}
 			}
 		}
