@@ -48,7 +48,7 @@ public class SlowMotionJump : MonoBehaviour {
 			if(m_player.transform.position.x >= m_min && m_player.transform.position.x <= m_line) {
 				m_start = true;
 				m_counting = true;
-				Time.timeScale = this.BulletTime;
+				Time.timeScale = BulletTime;
 			}
 			else {
 				// A click past m_line stops the runner and loses. A click before m_min is ignored.
@@ -85,12 +85,12 @@ public class SlowMotionJump : MonoBehaviour {
 			float speedFactor = m_runner.Speed() / m_runner.MaxSpeed;
 			// Force is (m_elapsed / ChargeTime) * MaxJumpForce * (speed / MaxSpeed). A half charge
 			// at half speed gives 25. It is applied on every Update after charging stops.
-			float jumpForce = m_elapsed * this.MaxJumpForce / ChargeTime;
+			float jumpForce = m_elapsed * MaxJumpForce / ChargeTime;
 			
-			float randomShit = jumpForce * speedFactor;
+			float force = jumpForce * speedFactor;
 
-			m_player.rigidbody.AddForce(Vector3.right * randomShit);
-			m_player.rigidbody.AddForce(Vector3.up * randomShit);
+			m_player.rigidbody.AddForce(Vector3.right * force);
+			m_player.rigidbody.AddForce(Vector3.up * force);
 		}
 	}
 	
@@ -119,7 +119,7 @@ public class SlowMotionJump : MonoBehaviour {
 		if(m_start) {
 			GUI.color = new Color(0f, 255, 0f);
 			Rect rect = new Rect(32, 96, 568, 32);		
-			GUI.HorizontalSlider(rect, m_elapsed, 0, this.ChargeTime);
+			GUI.HorizontalSlider(rect, m_elapsed, 0, ChargeTime);
 		}
 	}
 	
