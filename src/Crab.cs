@@ -21,11 +21,11 @@ public class Crab : Hazard {
 			// HazardBoost. After that it sinks one unit per second. The public field itself is
 			// counted down.
 			if(HazardingTime >= 0f) {
-				GameObject goDino = GameObject.Find("PlayerWater");
+				GameObject goPlayer = GameObject.Find("PlayerWater");
 				
-				if(null != goDino) {
-					goDino.GetComponent<PlayerWater>().HazardBoost = HazardBoostAtHit;
-					transform.position = new Vector3(goDino.transform.position.x, goDino.transform.position.y, goDino.transform.position.z);
+				if(null != goPlayer) {
+					goPlayer.GetComponent<PlayerWater>().HazardBoost = HazardBoostAtHit;
+					transform.position = new Vector3(goPlayer.transform.position.x, goPlayer.transform.position.y, goPlayer.transform.position.z);
 				}
 				
 			}

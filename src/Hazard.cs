@@ -36,10 +36,10 @@ public class Hazard : MonoBehaviour {
 	/// Keeps the hazard level with the player in z, so the player meets it.
 	/// </summary>
 	protected virtual void Follow() {
-		GameObject goDino = GameObject.Find("PlayerWater");
+		GameObject goPlayer = GameObject.Find("PlayerWater");
 		
-		if(null != goDino) {
-			transform.position = new Vector3(transform.position.x, transform.position.y, goDino.transform.position.z);
+		if(null != goPlayer) {
+			transform.position = new Vector3(transform.position.x, transform.position.y, goPlayer.transform.position.z);
 		}
 	}
 	
@@ -50,10 +50,10 @@ public class Hazard : MonoBehaviour {
 	}
 	
 	protected virtual void Punish() {
-		GameObject goDino = GameObject.Find("PlayerWater");
+		GameObject goPlayer = GameObject.Find("PlayerWater");
 		
-		if(null != goDino) {
-			goDino.GetComponent<PlayerWater>().HazardBoost = HazardBoostAtHit;
+		if(null != goPlayer) {
+			goPlayer.GetComponent<PlayerWater>().HazardBoost = HazardBoostAtHit;
 			Punished();
 		}
 	}

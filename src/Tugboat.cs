@@ -109,26 +109,25 @@ public class Tugboat : MonoBehaviour {
 	}
 	
 	private void Throw() {
-		GameObject goDino = GameObject.Find("PlayerWater");
+		GameObject goPlayer = GameObject.Find("PlayerWater");
 		
-		if(null != goDino) {
+		if(null != goPlayer) {
 			GameObject goBox = Instantiate(Resources.Load("obj_tugboat_box")) as GameObject;
-			Transform tr = goBox.transform;
 			// Each box spawns MonkeyDistanceX ahead of the player, at the boat's y and z.
-			tr.position = new Vector3(goDino.transform.position.x + MonkeyDistanceX, transform.position.y, transform.position.z);
+			goBox.transform.position = new Vector3(goPlayer.transform.position.x + MonkeyDistanceX, transform.position.y, transform.position.z);
 			m_boxes.Add(goBox);
 		}
 	}
 	
 	private void Follower() {
-		GameObject goDino = GameObject.Find("PlayerWater");
+		GameObject goPlayer = GameObject.Find("PlayerWater");
 		
-		if(null != goDino) {
+		if(null != goPlayer) {
 			
 			if(!m_ended) {
 				
 				if(m_startedFollow) {
-					transform.position = new Vector3(goDino.transform.position.x + MonkeyDistanceX, transform.position.y, transform.position.z);
+					transform.position = new Vector3(goPlayer.transform.position.x + MonkeyDistanceX, transform.position.y, transform.position.z);
 
 					// Following ends after the boat has moved MaxFollowDistance past its start,
 					// which is 25 units with the defaults.
@@ -139,8 +138,8 @@ public class Tugboat : MonoBehaviour {
 				else {
 					// Following starts when the player's x plus MonkeyDistanceX reaches the boat.
 					// One box is thrown immediately.
-					if(goDino.transform.position.x + MonkeyDistanceX >= transform.position.x) {
-						m_startedX = goDino.transform.position.x + MonkeyDistanceX;
+					if(goPlayer.transform.position.x + MonkeyDistanceX >= transform.position.x) {
+						m_startedX = goPlayer.transform.position.x + MonkeyDistanceX;
 						m_startedFollow = true;
 						Throw();
 					}
