@@ -32,6 +32,6 @@ public class Nest : MonoBehaviour {
 		Tucan tcTucan = tucan.GetComponent<Tucan>();
 		
 		// Nests right of x 500 start the bird from one side, others from the other side.
-		tcTucan.Begin(transform.position.x > 500f ? true : false);
+		tcTucan.Begin(transform.position.x > 500f);
 	}
 }

@@ -176,12 +176,10 @@ public class Player : MonoBehaviour {
 	void OnCollisionEnter(Collision collisionInfo){
 		// Landing on Terrain bounces with no extra force; other colliders only end the fall.
 		if(!m_firstJump && !m_jumping){
-			float force = 0f;
-
 			if(collisionInfo.collider.name == "Terrain"){
 				m_colliding=true;
 
-				Jump (force);
+				Jump (0f);
 			}
 		}
 	}//collision
@@ -217,14 +215,12 @@ public class Player : MonoBehaviour {
 	}
 	
 	public void MoveLeft(float move){
-		Vector3 newPos;
-		newPos = new Vector3(transform.position.x - Time.deltaTime * move, transform.position.y, camDistance);
+		Vector3 newPos = new Vector3(transform.position.x - Time.deltaTime * move, transform.position.y, camDistance);
 		rigidbody.MovePosition(newPos);
 	}
 	
 	public void MoveRight(float move){
-		Vector3 newPos;
-		newPos = new Vector3(transform.position.x + Time.deltaTime * move, transform.position.y, camDistance);
+		Vector3 newPos = new Vector3(transform.position.x + Time.deltaTime * move, transform.position.y, camDistance);
 		rigidbody.MovePosition(newPos);
 	}
 

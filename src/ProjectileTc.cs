@@ -24,7 +24,7 @@ public class ProjectileTc : MonoBehaviour {
 
 
 	private void CreateBanana(){
-		GameObject poo = Instantiate (Resources.Load ("obj_banana_tc")) as GameObject;
+		Instantiate (Resources.Load ("obj_banana_tc"));
 	}
 
 	private bool Clicked(){
